@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour
 	}
 	public void NextObjectiveClicked()
 	{
-		// Restores normal time, since the completion path leaves the game near-paused.
+		// Time.timeScale carries over to the next scene, so normal time is restored first.
 		Time.timeScale = 1.0f;
 		ObjectiveCompleteDialogue.SetActive(false);
 		PlayerPrefs.SetInt("LevelSelection",1);

@@ -50,11 +50,11 @@ public class PauseScript : MonoBehaviour
 		MiniTruck.Paused();
 	}
 	/// <summary>
-	/// Freezes time and the truck bodies but leaves sound and the stopwatch running.
+	/// Freezes the truck bodies but leaves time, sound and the stopwatch running, so the paint shop's
+	/// and the delivery's timed steps go on.
 	/// </summary>
 	public void GamePausedforPaintShop()
 	{
-		Time.timeScale = 0.000001f;
 		CargoTruck.Paused();
 		MiniTruck.Paused();
 		

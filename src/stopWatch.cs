@@ -88,12 +88,12 @@ public class stopWatch : MonoBehaviour {
 
     public float GetTotalTime()
     {
-        float CompleteTime =  TotalTime[(PlayerPrefs.GetInt("CurrentLevel", 1) - 1)] - ((startTime + CurrentTime) - Time.time);
+        float CompleteTime =  TotalTime[(PlayerPrefs.GetInt("Level", 1) - 1)] - ((startTime + CurrentTime) - Time.time);
         // Best time is kept per level under "BestTime" plus the level number. It defaults to 90
         // and is only lowered.
-        if (PlayerPrefs.GetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), 90) > Mathf.RoundToInt(CompleteTime))
+        if (PlayerPrefs.GetInt("BestTime" + PlayerPrefs.GetInt("Level", 1), 90) > Mathf.RoundToInt(CompleteTime))
         {
-            PlayerPrefs.SetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), Mathf.RoundToInt(CompleteTime));
+            PlayerPrefs.SetInt("BestTime" + PlayerPrefs.GetInt("Level", 1), Mathf.RoundToInt(CompleteTime));
         }
         return CompleteTime;
     }
