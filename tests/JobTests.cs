@@ -339,8 +339,8 @@ public class JobTests
         Has(o, "TruckSelectionPaintShopUI hidden", "ExitingDoor shown");
         Lacks(o, "CargoTruck free");
         Has(Then("wait 0.2"), "CargoTruck free", "PaintShopObject hidden", "PlayerProfile shown");
-        Lacks(Then("exit PaintShop", "enter PaintShop"), "EnteringDoor shown");
-        Has(Then("exit PaintShop", "wait 15", "enter PaintShop"), "GreenMarker shown", "EnteringDoor shown");
+        Lacks(Then("exit PaintShop", "wait 14.5", "enter PaintShop"), "EnteringDoor shown");
+        Has(Then("exit PaintShop", "wait 0.5", "enter PaintShop"), "GreenMarker shown", "EnteringDoor shown");
     }
 
     [Fact]
