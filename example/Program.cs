@@ -41,7 +41,7 @@ public static class Program
     public static void Command(string line)
     {
         try { Do(line.Trim().Split(' ')); }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("cannot read " + line); }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException) { Console.WriteLine("cannot read " + line); }
     }
 
     static void Do(string[] words)
@@ -51,7 +51,7 @@ public static class Program
         {
             case "": case "#": return;
             case "wait":
-                for (int i = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / FrameSeconds); i > 0; i--) Frame();
+                for (int i = (int)Math.Round(Number(words[1]) / FrameSeconds); i > 0; i--) Frame();
                 return;
             case "click": Click(words[1], words.Length > 2 ? string.Join(" ", words.Skip(2)) : null); break;
             case "key":

@@ -157,7 +157,7 @@ namespace UnityEngine
 
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public Vector3 normalized
+        internal Vector3 normalized
         {
             get { var m = (float)System.Math.Sqrt(x * x + y * y + z * z); return m == 0 ? this : this * (1 / m); }
         }
