@@ -78,9 +78,10 @@ public static class Program
     {
         int dot = button.LastIndexOf('.'), number;
         object[] args = argument == null ? new object[0] : new object[] { int.TryParse(argument, out number) ? (object)number : argument };
-        var owner = dot < 0 ? null : Find(button.Substring(0, dot));
-        var components = (owner == null ? new MonoBehaviour[0] : owner.GetComponents<MonoBehaviour>())
-            .Concat(GameObject.loaded.SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name == button.Substring(0, Math.Max(dot, 0))));
+        string owner = dot < 0 ? "" : button.Substring(0, dot);
+        var found = Find(owner);
+        var components = (found == null ? new MonoBehaviour[0] : found.GetComponents<MonoBehaviour>())
+            .Concat(GameObject.loaded.SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(c => c.GetType().Name == owner));
         foreach (var c in components)
         {
             var method = Method(c.GetType(), button.Substring(dot + 1), args.Length);
@@ -100,7 +101,7 @@ public static class Program
             foreach (var trigger in triggersEntered.ToList()) Send(trigger, "OnTriggerStay", Truck());
         foreach (var g in GameObject.loaded.ToList()) Send(g, "Update");
         try { MonoBehaviour.RunDueInvokes(); }
-        catch (TargetInvocationException e) { Console.WriteLine("error: " + e.InnerException.Message); }
+        catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
         foreach (var g in GameObject.loaded.ToList()) Send(g, "LateUpdate");
         Input.keyDown = null;
         var scene = Application.TakeLevelAsked();
