@@ -179,7 +179,8 @@ public static class Program
         if (type == typeof(Material) || type == typeof(Texture))
         {
             UnityEngine.Object asset;
-            if (!assets.TryGetValue(name, out asset)) assets[name] = asset = (UnityEngine.Object)Activator.CreateInstance(type);
+            if (assets.TryGetValue(name, out asset)) return asset;
+            asset = assets[name] = (UnityEngine.Object)Activator.CreateInstance(type);
             asset.name = name;
             return asset;
         }
@@ -242,8 +243,7 @@ public static class Program
             Obj("Start" + n).transform.position = new Vector3(10 * n, 0, 0);
             Obj("Destination" + n).transform.position = new Vector3(100 * n, 0, 100);
         }
-        var paintShop = Add<PaintShop>("PaintShop");
-        paintShop.TruckSelectionPaintShop = Obj("TruckSelectionPaintShop");
+        Add<PaintShop>("PaintShop");
         var paintUI = Add<truckSelection>("TruckSelectionPaintShop");
         paintUI.MiniTruck = Obj("PaintShopMiniTruck");
         paintUI.CargoTruck = Obj("PaintShopCargoTruck");
