@@ -20,7 +20,7 @@ public class PlayerProfile : MonoBehaviour {
     
     public void JobUpdate()
     {
-        JobsDone.text = (PlayerPrefs.GetInt("Level", 1) - 1).ToString();
+        JobsDone.text = (PlayerPrefs.GetInt("LevelsUnlocked", 1) - 1).ToString();
         Cash.text = PlayerPrefs.GetInt("Cash", 100).ToString();
     }
 

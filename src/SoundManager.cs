@@ -114,7 +114,7 @@ public class SoundManager : MonoBehaviour {
 
     /// <summary>
     /// Turns sounds off without writing PlayerPrefs, so the saved settings are kept. GameResumed
-    /// turns all three objects back on whatever the saved SFX value is.
+    /// turns the three objects back on only when the saved SFX value is on.
     /// </summary>
     public void GamePaused()
     {
@@ -130,9 +130,12 @@ public class SoundManager : MonoBehaviour {
 
     public void GameResumed()
     {
-        SFX.SetActive(true);
-        CarSounds.SetActive(true);
-        ForkLifterSounds.SetActive(true);
+        if (PlayerPrefs.GetInt("SFX", 1) == 1)
+        {
+            SFX.SetActive(true);
+            CarSounds.SetActive(true);
+            ForkLifterSounds.SetActive(true);
+        }
 
         if (isFM)
         {

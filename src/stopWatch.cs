@@ -40,13 +40,13 @@ public class stopWatch : MonoBehaviour {
 
             // isTimeOut makes the warning sound play once, when under 10 seconds remain, instead
             // of every frame.
-            if ((startTime + CurrentTime) - Time.time < 10 && !isTimeOut)
+            if ((startTime + CurrentTime) - Time.time - TimeForPause < 10 && !isTimeOut)
             {
                 isTimeOut = true;
                 TimeoutSound.Play();
             }
 
-            if ((startTime + CurrentTime) - Time.time + TimeForPause < 0)
+            if ((startTime + CurrentTime) - Time.time - TimeForPause < 0)
             {
 
                 // The flag is cleared first so LevelFailed runs once. GameManager must sit on a

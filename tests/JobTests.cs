@@ -276,6 +276,8 @@ public class JobTests
         Has(Load("GamePlay"), "Music hidden", "MusicOff shown", "SFX hidden", "SFXOff shown");
         var track = Lines(Then("click SoundManager.FM_Music_ON")).Single(l => l.StartsWith("Track")).Replace(" plays", "");
         Has(Then("click SoundManager.FM_Music_Off"), "FM_Off hidden", track + " stops");
+        // Resuming from the pause keeps the saved SFX off.
+        Lacks(Then("click PauseScript.PauseClicked", "click PauseScript.ResumeClicked"), "SFX shown", "CarSounds shown");
     }
 
     [Fact]
@@ -386,7 +388,8 @@ public class JobTests
         Has(Then("type Name Ann Lee", "click PlayerProfile.okEnterNameClicked"), "EnterName hidden", "PlayerName: Ann Lee");
         Assert.Equal("Ann Lee", PlayerPrefs.GetString("PlayerName", null));
         PlayerPrefs.SetInt("Cash", 250);
-        Has(Then("click PlayerProfile.JobUpdate"), "JobsDone: 4", "Cash: 250");
+        PlayerPrefs.SetInt("LevelsUnlocked", 7);
+        Has(Then("click PlayerProfile.JobUpdate"), "JobsDone: 6", "Cash: 250");
     }
 
     [Fact]
