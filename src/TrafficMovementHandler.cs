@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class TrafficMovementHandler : MonoBehaviour {
 
-    public TrafficMovementHandler() { }
-
 	// Use this for initialization
 	void Start () {
 

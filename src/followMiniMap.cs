@@ -4,7 +4,6 @@ public class followMiniMap : MonoBehaviour {
 
     public Transform MiniTruck,CargoTruck;
     Transform target;
-    public followMiniMap() { }
 
     // Use this for initialization
     void Start () {
