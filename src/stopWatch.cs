@@ -9,7 +9,7 @@ public class stopWatch : MonoBehaviour {
 
 	float startTime;
     bool isStopwatch;
-    float CurrentTime;
+    float StartedAt;
     bool isTimeOut;
     public AudioSource TimeoutSound;
     public float[] TotalTime;
@@ -36,17 +36,17 @@ public class stopWatch : MonoBehaviour {
         {
             // Remaining is start plus the time at StartStopWatch, minus now, minus TimeForPause.
             // For example, 120 + 5 - 35 - 0 shows 90.
-            Text_Time.text = Mathf.RoundToInt((startTime + CurrentTime) - Time.time - TimeForPause).ToString();
+            Text_Time.text = Mathf.RoundToInt((startTime + StartedAt) - Time.time - TimeForPause).ToString();
 
             // isTimeOut makes the warning sound play once, when under 10 seconds remain, instead
             // of every frame.
-            if ((startTime + CurrentTime) - Time.time - TimeForPause < 10 && !isTimeOut)
+            if ((startTime + StartedAt) - Time.time - TimeForPause < 10 && !isTimeOut)
             {
                 isTimeOut = true;
                 TimeoutSound.Play();
             }
 
-            if ((startTime + CurrentTime) - Time.time - TimeForPause < 0)
+            if ((startTime + StartedAt) - Time.time - TimeForPause < 0)
             {
 
                 // The flag is cleared first so LevelFailed runs once. GameManager must sit on a
@@ -64,20 +64,20 @@ public class stopWatch : MonoBehaviour {
 
     public void StartStopWatch()
     {
-        CurrentTime = Time.time;
+        StartedAt = Time.time;
         isStopwatch = true;
     }
 
     public void ResumeStopWatch()
     {
-        TimeForPause = Mathf.RoundToInt((startTime + CurrentTime) - Time.time - TimeForPause);
+        TimeForPause = Mathf.RoundToInt((startTime + StartedAt) - Time.time - TimeForPause);
         isStopwatch = true;
     }
 
     public void PauseStopWatch()
     {
         isStopwatch = false;
-        TimeForPause = Mathf.RoundToInt((startTime + CurrentTime) - Time.time - TimeForPause);
+        TimeForPause = Mathf.RoundToInt((startTime + StartedAt) - Time.time - TimeForPause);
     }
 
     public void StopStopWatch()
@@ -88,7 +88,7 @@ public class stopWatch : MonoBehaviour {
 
     public float GetTotalTime()
     {
-        float CompleteTime =  TotalTime[(PlayerPrefs.GetInt("Level", 1) - 1)] - ((startTime + CurrentTime) - Time.time);
+        float CompleteTime =  TotalTime[(PlayerPrefs.GetInt("Level", 1) - 1)] - ((startTime + StartedAt) - Time.time);
         // Best time is kept per level under "BestTime" plus the level number. It defaults to 90
         // and is only lowered.
         if (PlayerPrefs.GetInt("BestTime" + PlayerPrefs.GetInt("Level", 1), 90) > Mathf.RoundToInt(CompleteTime))
